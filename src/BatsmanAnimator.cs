@@ -1,6 +1,18 @@
 using System.Collections;
 using UnityEngine;
 
+public enum BatsmanShot
+{
+    LateCut,
+    Cut,
+    SquareCut,
+    CoverDrive,
+    StraightDrive,
+    OnDrive,
+    Pull,
+    Hook
+}
+
 /// <summary>
 /// Turns batsman actions into Animator triggers; the trigger names must match the controller's
 /// parameters.

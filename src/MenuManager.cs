@@ -2,6 +2,19 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum ScreenType
+{
+    Home,
+    Country,
+    Stadium,
+    SelectMatch,
+    SelectTeam,
+    Settings,
+    Exit,
+    UnlockCountry,
+    LowMatchPoint
+}
+
 /// <summary>
 /// Switches between menu screens behind a loading screen and keeps the match point label in sync
 /// with the saved player data.

@@ -11,6 +11,24 @@ public enum GameMode
 }
 
 /// <summary>
+/// A stadium's home team; None is zero, so a team's data is teamDataList[team - 1].
+/// </summary>
+public enum Team
+{
+    None,
+    India,
+    Australia,
+    England,
+    Pakistan,
+    SouthAfrica,
+    NewZealand,
+    SriLanka,
+    WestIndies,
+    Bangladesh,
+    Afghanistan
+}
+
+/// <summary>
 /// Keeps the player's save data and the current match selection across scene loads.
 /// </summary>
 public class PlayerManager : MonoBehaviour

@@ -1,6 +1,19 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum ShotType
+{
+    StraighToTheFielder,
+    Four,
+    Six
+}
+
+public enum OutType
+{
+    Catch,
+    Bowled
+}
+
 /// <summary>
 /// Plays random commentary clips on a single source, so a new clip is skipped while the previous
 /// one is still playing.

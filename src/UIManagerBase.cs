@@ -1,6 +1,13 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
+public enum SceneType
+{
+    Menu,
+    Tutorial,
+    Game
+}
+
 /// <summary>
 /// Maps scene types to build indices; the order of scenes in the build settings must match these
 /// numbers.

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class CountryData
+{
+    public StadiumData[] stadiumData;
+    public int starsAchieved;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ObjectiveScreen : MonoBehaviour
+{
+    public void Enable()
+    {
+        gameObject.SetActive(true);
+    }
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class TeamData
+{
+    public TeamPlayersData[] teamPlayersData;
+}
