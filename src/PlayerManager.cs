@@ -135,13 +135,12 @@ public class PlayerManager : MonoBehaviour
     {
         if (m_DummyData)
         {
-            // Dummy data, unlike the lookups above, indexes teamDataList with the raw Team value,
-            // without subtracting one.
+            // Dummy data, like the lookups above, indexes teamDataList with the Team value less one.
             Instance.gameMode = GameMode.Tournament;
             currentCountryIndex = 1;
             currentStadiumIndex = 1;
             playerData.currentCountryData = playerData.countryData[0];
-            homeTeam = teamDataList[(int) playerData.currentCountryData.stadiumData[0].homeTeam];
+            homeTeam = teamDataList[(int) playerData.currentCountryData.stadiumData[0].homeTeam - 1];
             awayTeam = teamDataList[7];
             currentTeam = homeTeam;
             oppositeTeam = awayTeam;
@@ -182,7 +181,7 @@ public class PlayerManager : MonoBehaviour
             playerData.currentCountryData = playerData.countryData[0];
             // The tutorial fixes a stadium, away team and the first batsman, then starts the match
             // right away.
-            homeTeam = teamDataList[(int) playerData.currentCountryData.stadiumData[1].homeTeam];
+            homeTeam = teamDataList[(int) playerData.currentCountryData.stadiumData[1].homeTeam - 1];
             awayTeam = teamDataList[6];
             currentTeam = homeTeam;
             oppositeTeam = awayTeam;
