@@ -230,7 +230,6 @@ public class GameTests : SceneTest
     public void CommentaryComesFromTheStrikersShotAndTheOutcomeAndWaitsForThePlayingLine()
     {
         Host.Run(0.1f);
-        Host.Run(1);
 
         foreach (BatsmanShot shot in Enum.GetValues(typeof(BatsmanShot)))
         {
@@ -260,8 +259,6 @@ public class GameTests : SceneTest
     public void EachOtherCommentaryPlaysItsOwnClipAndTheCrowdCheerIsNotRestarted()
     {
         Host.Run(0.1f);
-        Host.Run(1);
-        m_Commentary.played.Clear();
         Action[] lines =
         {
             () => m_SoundManager.PlayCommentary(OutType.Catch), () => m_SoundManager.PlayCommentary(OutType.Bowled),

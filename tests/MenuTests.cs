@@ -103,7 +103,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void LoadSceneLoadsEachScenesBuildIndexAndKeepsThePlayerManager()
+    public void LoadSceneLoadsEachScenesBuildIndex()
     {
         MenuManager menuManager = Program.BuildMenuScene();
         Host.Run(0.1f);

@@ -93,12 +93,10 @@ namespace UnityEngine
                 ?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            Step(owner, routine);
-        }
-
-        private static void Step(MonoBehaviour owner, IEnumerator routine)
+        /// <summary>
+        /// Runs a coroutine to its next yield; a WaitForSeconds resumes it once that much scaled time has passed.
+        /// </summary>
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())
             {

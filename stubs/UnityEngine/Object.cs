@@ -110,7 +110,7 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Host.StartCoroutine(this, routine);
+            Host.Step(this, routine);
         }
     }
 
