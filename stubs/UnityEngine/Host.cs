@@ -70,8 +70,9 @@ namespace UnityEngine
             Time.timeScale = 1;
         }
 
-        internal static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        internal static IEnumerable<Component> Components() => objects.Where(g => g.activeSelf).SelectMany(g => g.components);
+
+        internal static IEnumerable<MonoBehaviour> Behaviours() => Components().OfType<MonoBehaviour>().ToList();
 
         internal static void Enable(MonoBehaviour behaviour)
         {

@@ -22,8 +22,7 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Host.objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Host.Components().OfType<T>().FirstOrDefault();
 
         public static void Destroy(Object obj)
         {
