@@ -219,16 +219,16 @@ public class PlayerManager : MonoBehaviour
         StadiumData stadiumData = playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex - 1];
         int preStarsEarned = stadiumData.starsAchieved;
 
-        // Both the current country copy and the country list are updated, since they may be
+        // Both the current country copy and the country list keep the best score, since they may be
         // separate objects after loading.
-        playerData.currentCountryData.stadiumData[currentStadiumIndex - 1].starsAchieved = starsEarned;
-        stadiumData.starsAchieved = starsEarned;
+        playerData.currentCountryData.stadiumData[currentStadiumIndex - 1].starsAchieved = Mathf.Max(preStarsEarned, starsEarned);
+        stadiumData.starsAchieved = Mathf.Max(preStarsEarned, starsEarned);
 
-        // Stars are added to the country total whenever the new score ties or beats the old one,
-        // and the next stadium unlocks in that case.
+        // The improvement is added to the country total whenever the new score ties or beats the
+        // old one, and the next stadium unlocks in that case.
         if (preStarsEarned <= starsEarned)
         {
-            playerData.countryData[currentCountryIndex - 1].starsAchieved += starsEarned;
+            playerData.countryData[currentCountryIndex - 1].starsAchieved += starsEarned - preStarsEarned;
             UnlockNextLevel();
         }
 
@@ -246,12 +246,11 @@ public class PlayerManager : MonoBehaviour
 
     public void UnlockNextLevel()
     {
-        // Only unlocks if a later stadium exists; clearing the last stadium of a country changes
-        // nothing.
+        playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex - 1].isLevelCleared = true;
+
+        // Only unlocks if a later stadium exists; the last stadium of a country has none to unlock.
         if (currentStadiumIndex < playerData.countryData[currentCountryIndex - 1].stadiumData.Length)
         {
-            playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex - 1].isLevelCleared = true;
-
             // With the one-based index, stadiumData[currentStadiumIndex] is the next stadium.
             playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex].isUnlocked = true;
         }

@@ -107,11 +107,11 @@ public class SoundManager : MonoBehaviour
     public void PlayMatchStartAudio()
     {
         // Random.Range with ints excludes the upper bound, so the index is always within the
-        // array; an empty array still makes the lookup below throw.
+        // array; an empty array plays nothing.
         int randomNumber = Random.Range(0, m_MatchStartAudio.Length);
 
         // Null entries in the array are skipped rather than played.
-        if (!m_CommentaryAudioSource.isPlaying && m_MatchStartAudio[randomNumber] != null)
+        if (!m_CommentaryAudioSource.isPlaying && m_MatchStartAudio.Length > 0 && m_MatchStartAudio[randomNumber] != null)
         {
             m_CommentaryAudioSource.PlayOneShot(m_MatchStartAudio[randomNumber]);
         }

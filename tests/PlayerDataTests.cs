@@ -83,17 +83,19 @@ public class PlayerDataTests : SceneTest
     }
 
     [Fact]
-    public void ALowerScoreAddsNoCountryStarsAndTheLastStadiumUnlocksNothing()
+    public void AReplayAddsOnlyTheImprovementKeepsTheBestScoreAndTheLastStadiumUnlocksNothing()
     {
         PlayerManager playerManager = PlayingStadium(3);
 
+        playerManager.UpdateCurrentLevelStar(2);
         playerManager.UpdateCurrentLevelStar(3);
         playerManager.UpdateCurrentLevelStar(1);
 
         CountryData country = playerManager.playerData.countryData[0];
-        Assert.Equal(1, country.stadiumData[2].starsAchieved);
+        Assert.Equal(3, country.stadiumData[2].starsAchieved);
+        Assert.Equal(3, playerManager.playerData.currentCountryData.stadiumData[2].starsAchieved);
         Assert.Equal(3, country.starsAchieved);
-        Assert.Equal(104, playerManager.playerData.matchPoints);
+        Assert.Equal(106, playerManager.playerData.matchPoints);
         Assert.Equal(new[] { true, false, false }, country.stadiumData.Select(stadium => stadium.isUnlocked));
     }
 

@@ -50,6 +50,11 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => Generator.Next(minInclusive, maxExclusive);
     }
 
+    public static class Mathf
+    {
+        public static int Max(int a, int b) => System.Math.Max(a, b);
+    }
+
     public static class Screen
     {
         public static int sleepTimeout;
